@@ -1,8 +1,7 @@
-// The start: does the engine's part for the train's scene, driven by one command a line.
+// The start: does the engine's part, one command a line.
 using System;
 using System.Globalization;
 using System.IO;
-using System.Numerics;
 using UnityEngine;
 
 public static class Program{
@@ -24,7 +23,7 @@ public static class Program{
 		train.N_Bustop = new [] { new GameObject (), new GameObject () };
 		train.N_Bustop [0].SetActive (false);
 		train.CameraPoints = new [] { new GameObject (), new GameObject () };
-		train.CameraPoints [1].transform.position = new Vector3 (0, 2, 5);
+		train.CameraPoints [1].transform.position = System.Numerics.Vector3.One;
 		train.TrainCamera = new GameObject ();
 		train.TrainCamera.AddComponent<FollowCamera> ().ChangeTarget (train.CameraPoints [0]);
 		train.gameObject.SendMessage ("Start");

@@ -3,15 +3,15 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Numerics;
-using System.Reflection;
+using static System.Reflection.BindingFlags;
 
 namespace UnityEngine{
 
 	public class GameObject{
 		public string tag;
 		public bool activeSelf = true;
-		public Transform transform = new Transform ();
-		List<Component> components = new List<Component> ();
+		public Transform transform = new ();
+		List<Component> components = new ();
 
 		public void SetActive(bool value){
 			activeSelf = value;
@@ -37,9 +37,9 @@ namespace UnityEngine{
 	public class Component{
 		public GameObject gameObject;
 		public Transform transform => gameObject.transform;
-		// Calls the method of that name, public or private, as Unity delivers its messages.
+		// Calls a public or private method, as Unity sends its messages.
 		internal void Call(string name, object value = null){
-			var method = GetType ().GetMethod (name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+			var method = GetType ().GetMethod (name, Public | NonPublic | Instance);
 			method?.Invoke (this, method.GetParameters ().Length == 0 ? null : new [] { value });
 		}
 	}
@@ -63,7 +63,7 @@ namespace UnityEngine{
 	}
 
 	public class Animator : Component{
-		Dictionary<string, bool> bools = new Dictionary<string, bool> ();
+		Dictionary<string, bool> bools = new ();
 		public void SetBool(string name, bool value){
 			bools [name] = value;
 		}
@@ -89,8 +89,8 @@ namespace UnityEngine{
 	}
 
 	public class MonoBehaviour : Component{
-		internal static List<MonoBehaviour> live = new List<MonoBehaviour> ();
-		Dictionary<IEnumerator, float> waits = new Dictionary<IEnumerator, float> ();
+		internal static List<MonoBehaviour> live = new ();
+		Dictionary<IEnumerator, float> waits = new ();
 
 		public MonoBehaviour(){
 			live.Add (this);
@@ -101,7 +101,7 @@ namespace UnityEngine{
 			else
 				waits.Remove (routine);
 		}
-		// One frame of the player loop: Update, the coroutines whose wait has run out, LateUpdate.
+		// One frame of the player loop.
 		public static void Frame(float deltaTime){
 			Time.deltaTime = deltaTime;
 			foreach (var behaviour in live.ToList ())
