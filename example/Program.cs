@@ -22,8 +22,9 @@ public static class Program{
 		var horn = train.horn.AddComponent<AudioSource> ();
 		train.N_Bustop = new [] { new GameObject (), new GameObject () };
 		train.N_Bustop [0].SetActive (false);
-		train.CameraPoints = new [] { new GameObject (), new GameObject () };
-		train.CameraPoints [1].transform.position = System.Numerics.Vector3.One;
+		train.CameraPoints = new [] { new GameObject (), new GameObject (), new GameObject () };
+		train.CameraPoints [1].transform.position = new (1);
+		train.CameraPoints [2].transform.position = new (2);
 		train.TrainCamera = new GameObject ();
 		train.TrainCamera.AddComponent<FollowCamera> ().ChangeTarget (train.CameraPoints [0]);
 		train.gameObject.SendMessage ("Start");

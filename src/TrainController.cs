@@ -173,10 +173,8 @@ public class TrainController : MonoBehaviour{
 	public void SwitchCamera(){
 		for (int a = 0; a < CameraPoints.Length; a++) {
 			if (a == index) {
-				TrainCamera.GetComponent<FollowCamera> ().ChangeTarget (CameraPoints [1]);
+				TrainCamera.GetComponent<FollowCamera> ().ChangeTarget (CameraPoints [a]);
 		
-			} else {
-				TrainCamera.GetComponent<FollowCamera> ().ChangeTarget (CameraPoints [0]);
 			}
 		}
 		

@@ -50,6 +50,6 @@ public class TrainTests{
 
 	[Fact]
 	public void CameraSwitches(){
-		Sees ("SwitchCamera;wait 0.1;SwitchCamera;wait 0.1", "", "camera=<1, 1, 1>", "", "camera=<0, 0, 0>");
+		Sees ("SwitchCamera;wait 0.1;SwitchCamera;wait 0.1;SwitchCamera;wait 0.1", "", "camera=<1, 1, 1>", "", "camera=<2, 2, 2>", "", "camera=<0, 0, 0>");
 	}
 }
