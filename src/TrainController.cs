@@ -69,7 +69,7 @@ public class TrainController : MonoBehaviour{
 
 			}
 			ShowHand.SetActive (false);
-			StartCoroutine (falses ());
+			StartCoroutine (HideHand ());
 				
 			// Disabling the collider keeps one stop from being counted more than once.
 			other.gameObject.GetComponent<Collider> ().enabled = false;
@@ -78,7 +78,7 @@ public class TrainController : MonoBehaviour{
 			Application.LoadLevel ("endSCene");
 		}
 	}
-	IEnumerator falses(){
+	IEnumerator HideHand(){
 		yield return new WaitForSeconds (4f);
 		ShowHand.SetActive (false);
 	}
