@@ -112,15 +112,15 @@ public class TrainController : MonoBehaviour{
 	public void BrakePress(){
 		PressingBrake = true;
 	}
-	bool headligh;
+	bool lightsOn;
 	public void HeadLights(){
 
-		if (!headligh) {
+		if (!lightsOn) {
 			HeadLight.SetActive (true);
 		} else {
 			HeadLight.SetActive (false);
 		}
-		headligh = !headligh;
+		lightsOn = !lightsOn;
 	}
 
 	void Update(){
