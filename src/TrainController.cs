@@ -28,13 +28,13 @@ public class TrainController : MonoBehaviour{
 	/// <summary>
 	/// Static, so it is reset in Start; the third counted stop loads the end scene after 4 seconds.
 	/// </summary>
-	static int stopTimer;
+	static int stopsMade;
 
 
 	void Start(){
 		insta=this;
 		HeadLight.SetActive (false);
-		stopTimer = 0;
+		stopsMade = 0;
 	}
 
 	void OnCollisionEnter(Collision col){
@@ -56,12 +56,12 @@ public class TrainController : MonoBehaviour{
 		if (other.gameObject.tag == "stophere"&&stopTrain) {
 			stopitHere = true;
 			nowmoveTrain = true;
-			stopTimer++;
-			if (stopTimer == 1) {
+			stopsMade++;
+			if (stopsMade == 1) {
 				
-			} else if (stopTimer == 2) {
+			} else if (stopsMade == 2) {
 				
-			} else if (stopTimer == 3) {
+			} else if (stopsMade == 3) {
 				
 				N_Bustop [1].SetActive (false);
 				N_Bustop [0].SetActive (true);
